@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DestroyObjects : MonoBehaviour {
+    void OnTriggerEnter(Collider col)
+    {
+        if (col.tag == "BleepBloop")
+        {
+            Destroy(this.gameObject); 
+        }
+    }
+}
