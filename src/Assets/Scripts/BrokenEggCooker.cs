@@ -14,32 +14,35 @@ public class BrokenEggCooker : MonoBehaviour
     void Update()
     {
 
-        if (isCooking)
+        if (isCooking && !isBoiling && !isMilky)
         {
             cookingTimer -= Time.deltaTime;
             if (cookingTimer <= 0f)
             {
                 Instantiate(cookedFood, foodPos.position, foodPos.rotation);
+                FindObjectOfType<ListenerForU>().madeScram = true;
                 Destroy(self);
             }
         }
 
-        if (isBoiling)
+        if (isBoiling && !isMilky)
         {
             cookingTimer -= Time.deltaTime;
             if (cookingTimer <= 0f)
             {
                 Instantiate(boiledFood, foodPos.position, foodPos.rotation);
+                FindObjectOfType<ListenerForU>().madeFried = true;
                 Destroy(self);
             }
         }
 
-        if (isMilky)
+        if (isMilky && !isBoiling)
         {
             cookingTimer -= Time.deltaTime;
             if (cookingTimer <= 0f)
             {
                 Instantiate(ommyFood, foodPos.position, foodPos.rotation);
+                FindObjectOfType<ListenerForU>().madeOmelette = true;
                 Destroy(self);
             }
         }
@@ -50,6 +53,7 @@ public class BrokenEggCooker : MonoBehaviour
             if (cookingTimer <= 0f)
             {
                 Instantiate(ommyFood, foodPos.position, foodPos.rotation);
+                FindObjectOfType<ListenerForU>().madeOmelette = true;
                 Destroy(self);
             }
         }

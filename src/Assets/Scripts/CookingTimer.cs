@@ -20,6 +20,7 @@ public class CookingTimer : MonoBehaviour
             if (cookingTimer <= 0f)
             {
                 Instantiate(boiledFood, foodPos.position, foodPos.rotation);
+                FindObjectOfType<ListenerForU>().madeBoiled = true;
                 Destroy(self);
             }
         }
