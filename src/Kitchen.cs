@@ -24,14 +24,16 @@ public static class Kitchen
             said.CompleteAdding();
         }) { IsBackground = true }.Start();
 
+        // One phrase a frame, heard after a frame: the listener has started, after a reset too.
         var clock = Stopwatch.StartNew();
-        while (!Engine.quit && !said.IsCompleted)
+        while (!Engine.quit)
         {
-            while (!Engine.quit && said.TryTake(out var line)) KeywordRecognizer.Hear(line);
             Thread.Sleep(33);
             Engine.Frame((float)clock.Elapsed.TotalSeconds);
             clock.Restart();
             PrintChanges();
+            if (said.IsCompleted) break;
+            if (said.TryTake(out var line)) KeywordRecognizer.Hear(line);
         }
     }
 
