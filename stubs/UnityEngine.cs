@@ -192,7 +192,7 @@ namespace UnityEngine
                 if (started.Contains(b)) Send(b, "Update");
             foreach (var r in waiting)
                 if (routines.Contains(r) && r.owner.gameObject.live && time >= r.resumeAt) Resume(r);
-            Contacts(scene.Where(o => o.GetComponent<SphereCollider>() != null).ToArray());
+            Contacts(scene.Select(o => o.GetComponent<SphereCollider>()).Where(c => c != null).ToArray());
             foreach (var b in behaviours) Send(b, "OnRenderImage", cameraImage, screen);
         }
 
@@ -204,15 +204,15 @@ namespace UnityEngine
             routines.Add(r);
         }
 
-        static void Contacts(GameObject[] bodies)
+        static void Contacts(SphereCollider[] colliders)
         {
             touching.RemoveWhere(p => !p.Item1.live || !p.Item2.live);
-            for (int i = 0; i < bodies.Length; i++)
-                for (int j = i + 1; j < bodies.Length; j++)
+            for (int i = 0; i < colliders.Length; i++)
+                for (int j = i + 1; j < colliders.Length; j++)
                 {
-                    GameObject a = bodies[i], b = bodies[j];
+                    SphereCollider ca = colliders[i], cb = colliders[j];
+                    GameObject a = ca.gameObject, b = cb.gameObject;
                     if (!a.live || !b.live) continue;
-                    SphereCollider ca = a.GetComponent<SphereCollider>(), cb = b.GetComponent<SphereCollider>();
                     var overlap = Vector3.Distance(a.transform.position, b.transform.position) < ca.radius + cb.radius;
                     var message = overlap && touching.Add((a, b)) ? "OnTriggerEnter" : !overlap && touching.Remove((a, b)) ? "OnTriggerExit" : null;
                     if (message == null) continue;
