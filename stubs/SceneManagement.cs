@@ -2,7 +2,6 @@
 // each is built in code by the builder that the host registers under its name.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Windows.Speech;
 
 namespace UnityEngine.SceneManagement
 {
@@ -20,11 +19,10 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => new Scene { name = active };
 
-        // Empties the scene, with the keyword recognizers that its objects started, and builds it again.
+        // Empties the scene and builds it again; keyword recognizers run on until they are disposed.
         public static void LoadScene(string name)
         {
             Engine.Clear();
-            KeywordRecognizer.started.Clear();
             active = name;
             builders[name]();
         }

@@ -13,7 +13,7 @@ namespace UnityEngine.Windows.Speech
 
     public class KeywordRecognizer
     {
-        internal static List<KeywordRecognizer> started = new List<KeywordRecognizer>();
+        static List<KeywordRecognizer> started = new List<KeywordRecognizer>();
         string[] keywords;
 
         public event Action<PhraseRecognizedEventArgs> OnPhraseRecognized;
@@ -21,6 +21,8 @@ namespace UnityEngine.Windows.Speech
         public KeywordRecognizer(string[] keywords) { this.keywords = keywords; }
 
         public void Start() => started.Add(this);
+
+        public void Dispose() => started.Remove(this);
 
         // What the player says.
         public static void Hear(string text)

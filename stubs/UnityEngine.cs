@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine), which can't be had here: a scene of objects and components,
 // the frame loop, coroutines, sphere trigger contacts, animator triggers, logging and render-texture copies.
+// As in Unity, Destroy takes an object away at the end of the frame; DestroyImmediate takes it at once.
 // No physics, animation clips or shaders run: they are the engine's, not this project's.
 using System;
 using System.Collections;
@@ -94,10 +95,12 @@ namespace UnityEngine
 
         public static void Destroy(GameObject obj)
         {
-            if (obj == null || !obj.inScene) return;
-            obj.inScene = false;
-            Engine.objects.Remove(obj);
-            Engine.routines.RemoveAll(r => r.owner.gameObject == obj);
+            if (obj != null && obj.inScene) Engine.destroyed.Add(obj);
+        }
+
+        public static void DestroyImmediate(GameObject obj)
+        {
+            if (obj != null && obj.inScene) Engine.Remove(obj);
         }
     }
 
@@ -168,6 +171,7 @@ namespace UnityEngine
         public static RenderTexture cameraImage = new RenderTexture(160, 90), screen = new RenderTexture(160, 90);
         public static bool quit;
         internal static List<Routine> routines = new List<Routine>();
+        internal static List<GameObject> destroyed = new List<GameObject>();
         static HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         static HashSet<(GameObject, GameObject)> touching = new HashSet<(GameObject, GameObject)>();
         static float time;
@@ -183,6 +187,7 @@ namespace UnityEngine
         {
             Time.deltaTime = deltaTime;
             time += deltaTime;
+            RemoveDestroyed();
             var scene = objects.ToArray();
             var waiting = routines.ToArray();
             var behaviours = scene.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToArray();
@@ -194,6 +199,22 @@ namespace UnityEngine
                 if (routines.Contains(r) && r.owner.gameObject.live && time >= r.resumeAt) Resume(r);
             Contacts(scene.Select(o => o.GetComponent<SphereCollider>()).Where(c => c != null).ToArray());
             foreach (var b in behaviours) Send(b, "OnRenderImage", cameraImage, screen);
+            RemoveDestroyed();
+        }
+
+        static void RemoveDestroyed()
+        {
+            foreach (var o in destroyed.ToArray()) if (o.inScene) Remove(o);
+            destroyed.Clear();
+        }
+
+        // A started behaviour hears OnDestroy as its object leaves the scene.
+        internal static void Remove(GameObject obj)
+        {
+            foreach (var b in obj.components.OfType<MonoBehaviour>()) if (started.Remove(b)) Send(b, "OnDestroy");
+            obj.inScene = false;
+            objects.Remove(obj);
+            routines.RemoveAll(r => r.owner.gameObject == obj);
         }
 
         internal static void Resume(Routine r)
@@ -232,8 +253,8 @@ namespace UnityEngine
         // Empties the scene: its objects, their coroutines and contacts.
         public static void Clear()
         {
-            foreach (var o in objects) o.inScene = false;
-            objects.Clear();
+            foreach (var o in objects.ToArray()) Remove(o);
+            destroyed.Clear();
             routines.Clear();
             started.Clear();
             touching.Clear();

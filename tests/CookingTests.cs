@@ -62,6 +62,20 @@ public class CookingTests : KitchenTest
         Assert.DoesNotContain(Engine.objects, o => dishes.Contains(o.name));
     }
 
+    [Theory]
+    [InlineData("frying pan", "break two eggs", "Broken Egg(Clone)", "Scrambled Egg(Clone)")]
+    [InlineData("boiling pan", "add two eggs", "Egg(Clone)", "Boiled Egg(Clone)")]
+    public void EggLeftInThePanCooksWhenTheOtherIsTakenOut(string pan, string eggs, string egg, string dish)
+    {
+        Say(pan);
+        Say(eggs);
+        Wait(2);
+        Named(egg)[0].transform.position = new Vector3(10, 0, 0);
+        Wait(2.5f);
+        Assert.Single(Named(egg));
+        One(dish);
+    }
+
     [Fact]
     public void CameraImageIsBlitToTheScreen()
     {

@@ -81,9 +81,9 @@ public class KitchenTests : KitchenTest
     [Fact]
     public void AddingEggsTakesBrokenOnesAndLeavesWholeOnes()
     {
-        Say("break egg");
+        Say("crack three eggs");
         Say("spawn two eggs");
-        Assert.Empty(Named("Broken Egg(Clone)"));
+        Assert.Single(Named("Broken Egg(Clone)"));
         Assert.Equal(2, Named("Egg(Clone)").Length);
     }
 

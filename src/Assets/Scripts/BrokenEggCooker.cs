@@ -80,8 +80,19 @@ public class BrokenEggCooker : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        isCooking = false;
-        isBoiling = false;
-        isMilky = false;
+        if (col.tag == "Cooker")
+        {
+            isCooking = false;
+        }
+
+        if (col.tag == "Oil")
+        {
+            isBoiling = false;
+        }
+
+        if (col.tag == "Milk")
+        {
+            isMilky = false;
+        }
     }
 }

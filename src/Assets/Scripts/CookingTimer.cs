@@ -37,6 +37,9 @@ public class CookingTimer : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        isBoiling = false;
+        if (col.tag == "Boiling")
+        {
+            isBoiling = false;
+        }
     }
 }

@@ -181,6 +181,11 @@ public class ListenerForU : MonoBehaviour {
 		keywordRecognizer.Start();
     }
 
+    void OnDestroy()
+    {
+        keywordRecognizer.Dispose();
+    }
+
 	void Update()
 	{
         if (madeBoiled == true)
@@ -269,78 +274,78 @@ public class ListenerForU : MonoBehaviour {
 
 	public void BreakEgg()
 	{
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
 	}
 	public void BreakEgg2()
 	{
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
 
     }
     public void BreakEgg3()
     {
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
     public void BreakEgg4()
     {
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
     public void BreakEgg5()
     {
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
-        Destroy(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("UnbrokenEgg"));
         Instantiate(brokeEgg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
 
     public void BuildEgg()
     {
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
     public void BuildEgg2()
     {
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
     public void BuildEgg3()
     {
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
     }
     public void BuildEgg4()
     {
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
@@ -348,11 +353,11 @@ public class ListenerForU : MonoBehaviour {
     }
     public void BuildEgg5()
     {
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
-        Destroy(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
+        DestroyImmediate(GameObject.FindGameObjectWithTag("BrokenEgg"));
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
         Instantiate(egg, eggSpawnPoint.position, eggSpawnPoint.rotation);
